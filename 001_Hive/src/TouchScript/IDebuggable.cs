@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using TouchScript.Devices.Display;
+using TouchScript.Gestures;
+using TouchScript.InputSources;
+using TouchScript.Layers;
+using TouchScript.Utils.Attributes;
+
+namespace TouchScript
+{
+	/// <summary>
+	/// For components whose debug output can be switched on and off.
+	/// </summary>
+	public interface IDebuggable
+	{
+		bool DebugMode { get; set; }
+	}
+}
