@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Hive.AppStore;
-using Hive.GooglePlay;
 using Hive.InAppPurchases;
 using GameAnalyticsSDK;
 

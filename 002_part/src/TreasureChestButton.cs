@@ -31,7 +31,7 @@ public class TreasureChestButton : IconButton
             new Sequence(
                 new Delay(1f),
                 new EaseExponentialOut(new PositionBy(0f, 15f, 0.4f, Space.Self)),
-                new EaseBounceOut(new PositionTo(pos, 0.6f, Space.Self, Axes.XYZ))
+                new EaseBounceOut(new PositionTo(pos, 0.6f, Space.Self, Axes.All))
                 )));
         }
     }

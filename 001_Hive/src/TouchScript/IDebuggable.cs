@@ -1,10 +1,8 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 using TouchScript.Devices.Display;
 using TouchScript.Gestures;
 using TouchScript.InputSources;
 using TouchScript.Layers;
-using TouchScript.Utils.Attributes;
 
 namespace TouchScript
 {

@@ -1,0 +1,6 @@
+namespace Hive.Ads
+{
+	public class AppodealResult
+	{
+	}
+}

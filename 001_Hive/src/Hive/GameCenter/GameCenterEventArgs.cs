@@ -1,0 +1,8 @@
+namespace Hive.GameCenter
+{
+	using System;
+
+	public class GameCenterEventArgs : EventArgs
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Hive.GameCenter
+{
+	public class GcLeaderboard
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public sealed class InAppPurchasesExtension : AppProfileExtension
+{
+	public bool EnableLocalReceiptVerifier;
+	public bool EnableItunesReceiptVerifier;
+}

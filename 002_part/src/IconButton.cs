@@ -1,0 +1,2 @@
+public class IconButton : Button {
+}

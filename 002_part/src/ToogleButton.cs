@@ -1,0 +1,35 @@
+public delegate void ToogleButtonHandler<T>(T sender, bool isChecked);
+
+/// <summary>
+/// A tap flips IsChecked; OnStateChanged follows each change of it, from a tap or from code.
+/// </summary>
+public class ToogleButton : Button {
+    public event ToogleButtonHandler<ToogleButton> OnStateChanged;
+
+    private bool _isChecked;
+
+    public bool IsChecked {
+        get {
+            return _isChecked;
+        } set {
+            if (_isChecked != value) {
+                _isChecked = value;
+                GetComponent<tk2dSprite>().SetSprite(_isChecked ? "checked" : "unchecked");
+                StateChanged();
+            }
+        }
+    }
+
+    protected override void Awake() {
+        base.Awake();
+        OnPressed += (sender, args) => {
+            IsChecked = !IsChecked;
+        };
+    }
+
+    protected virtual void StateChanged() {
+        if (OnStateChanged != null) {
+            OnStateChanged(this, _isChecked);
+        }
+    }
+}
