@@ -31,21 +31,22 @@ static class Program
         Run(1f);
         while (i < args.Length) {
             string step = args[i++];
+            string target = step == "back" ? null : args[i++];
+            Debug.Log("> " + step + " " + target + (step == "swipe" ? " " + args[i] : string.Empty));
             switch (step) {
-                case "tap": Find(args[i++]).GetComponent<TapGesture>().Tap(); break;
-                case "hold": Find(args[i++]).GetComponent<PressGesture>().Press(); break;
+                case "tap": Find(target).GetComponent<TapGesture>().Tap(); break;
+                case "hold": Find(target).GetComponent<PressGesture>().Press(); break;
                 case "swipe":
-                    GameObject target = Find(args[i++]);
-                    target.GetComponent<TransformGesture>().Swipe(new Vector3(float.Parse(args[i++], CultureInfo.InvariantCulture), 0f, 0f));
+                    float dx = float.Parse(args[i++], CultureInfo.InvariantCulture);
+                    Find(target).GetComponent<TransformGesture>().Swipe(new Vector3(dx, 0f, 0f));
                     break;
                 case "back": Input.PressKey(KeyCode.Escape); break;
-                case "wait": Run(float.Parse(args[i++], CultureInfo.InvariantCulture)); break;
+                case "wait": Run(float.Parse(target, CultureInfo.InvariantCulture)); break;
             }
-            Debug.Log("> " + step + (step == "back" || step == "wait" ? string.Empty : " " + args[i - 1]));
             Run(0.5f);
         }
         PlayerPrefs.Save();
-        Console.WriteLine("Scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + ":");
+        Console.WriteLine("Scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + " (time scale " + Time.timeScale + "):");
         foreach (GameObject root in UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects()) {
             Print(root, 1);
         }
@@ -121,7 +122,7 @@ static class Program
     }
 
     /// <summary>
-    /// Each active object with its sprite (and its colour where not white) and its label's text.
+    /// Each active object with its sprite and its label's text.
     /// </summary>
     static void Print(GameObject go, int depth)
     {
@@ -130,10 +131,12 @@ static class Program
         }
         var line = new StringBuilder(new string(' ', depth * 2) + go.name);
         foreach (tk2dSprite sprite in go.GetComponents<tk2dSprite>()) {
-            if (sprite.spriteName == null && sprite.color.ToString() == Color.white.ToString()) {
-                continue;
+            // A colour is shown where it is set and not white.
+            string color = sprite.color.ToString();
+            bool plain = color == Color.white.ToString() || color == new Color().ToString();
+            if (sprite.spriteName != null || !plain) {
+                line.Append(" [" + sprite.spriteName + (plain ? string.Empty : " " + color) + "]");
             }
-            line.Append(" [" + sprite.spriteName + (sprite.color.ToString() == Color.white.ToString() ? string.Empty : " " + sprite.color) + "]");
         }
         foreach (TextLabel label in go.GetComponents<TextLabel>()) {
             if (!string.IsNullOrEmpty(label.Text)) {

@@ -28,6 +28,7 @@ public class Dialog : MonoBehaviour {
     }
 
     public void Close(string result) {
+        Debug.Log(name + " closed: " + (result ?? "no result"));
         if (handler != null) {
             handler(this, result);
         }

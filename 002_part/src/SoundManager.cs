@@ -6,6 +6,7 @@ using UnityEngine;
 /// </summary>
 public class SoundManager : MonoBehaviour {
     private static SoundManager _instance;
+    private AudioSource source;
 
     public static SoundManager Instance {
         get {
@@ -14,6 +15,10 @@ public class SoundManager : MonoBehaviour {
             }
             return _instance;
         }
+    }
+
+    void Awake() {
+        source = gameObject.AddComponent<AudioSource>();
     }
 
     /// <summary>
@@ -25,12 +30,12 @@ public class SoundManager : MonoBehaviour {
         }
         AudioClip clip = Resources.Load<AudioClip>(path);
         if (loop) {
-            AudioSource source = gameObject.AddComponent<AudioSource>();
-            source.clip = clip;
-            source.loop = true;
-            source.Play();
+            AudioSource looping = gameObject.AddComponent<AudioSource>();
+            looping.clip = clip;
+            looping.loop = true;
+            looping.Play();
         } else {
-            GetComponent<AudioSource>().PlayOneShot(clip);
+            source.PlayOneShot(clip);
         }
     }
 }

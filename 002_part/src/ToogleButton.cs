@@ -14,7 +14,7 @@ public class ToogleButton : Button {
         } set {
             if (_isChecked != value) {
                 _isChecked = value;
-                GetComponent<tk2dSprite>().SetSprite(_isChecked ? "checked" : "unchecked");
+                ShowState();
                 StateChanged();
             }
         }
@@ -22,9 +22,14 @@ public class ToogleButton : Button {
 
     protected override void Awake() {
         base.Awake();
+        ShowState();
         OnPressed += (sender, args) => {
             IsChecked = !IsChecked;
         };
+    }
+
+    void ShowState() {
+        GetComponent<tk2dSprite>().SetSprite(_isChecked ? "checked" : "unchecked");
     }
 
     protected virtual void StateChanged() {

@@ -115,6 +115,8 @@ int hiveInAppPurchases_purchaseProduct(const char *productId, int quantity, Stri
 		snprintf(message, sizeof message, "{\"requestId\":%d,\"resultCode\":2}", requestId);
 	}
 	post(callback, requestId, message);
+	snprintf(message, sizeof message, "Device: store purchase of %s %s", productId, paid ? "paid" : "cancelled");
+	post(NULL, 0, message);
 	return requestId;
 }
 
@@ -129,6 +131,8 @@ int hiveInAppPurchases_restorePurchases(StringResponseHandler callback)
 	}
 	snprintf(message + length, sizeof message - length, "]}");
 	post(callback, requestId, message);
+	snprintf(message, sizeof message, "Device: store restores %d purchases", ownedCount);
+	post(NULL, 0, message);
 	return requestId;
 }
 
