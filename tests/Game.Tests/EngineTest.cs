@@ -1,4 +1,5 @@
 using System.Linq;
+using Hive.InAppPurchases;
 using TouchScript.Gestures;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -7,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts from an empty scene, new player data and an unpaid store, and runs the game
+/// Each test starts from an empty scene, new player data and an unpaid store with no prices, as at a first launch, and runs the game
 /// as the example host does: frames, with the native answers delivered between them.
 /// </summary>
 public abstract class EngineTest
@@ -16,6 +17,9 @@ public abstract class EngineTest
     {
         Engine.Reset();
         IosDevice.Reset();
+        foreach (InAppProduct product in InAppProducts.All) {
+            product.State = InAppProductState.OutOfDate;
+        }
     }
 
     protected static T Load<T>() where T : Component
