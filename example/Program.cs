@@ -29,6 +29,29 @@ static class Program
             Engine.Load(type);
         }
         Run(1f);
+        try {
+            RunSteps(args, i);
+        } catch (ArgumentException e) {
+            Console.Error.WriteLine(e.Message);
+            return 2;
+        }
+        PlayerPrefs.Save();
+        Console.WriteLine("Scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + " (time scale " + Time.timeScale + "):");
+        foreach (GameObject root in UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects()) {
+            Print(root, 1);
+        }
+        Console.WriteLine("Log:");
+        foreach (string line in Engine.log) {
+            Console.WriteLine("  " + line);
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// Delivers each step, then runs half a second of frames.
+    /// </summary>
+    static void RunSteps(string[] args, int i)
+    {
         while (i < args.Length) {
             string step = args[i++];
             string target = step == "back" ? null : args[i++];
@@ -45,16 +68,6 @@ static class Program
             }
             Run(0.5f);
         }
-        PlayerPrefs.Save();
-        Console.WriteLine("Scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + " (time scale " + Time.timeScale + "):");
-        foreach (GameObject root in UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects()) {
-            Print(root, 1);
-        }
-        Console.WriteLine("Log:");
-        foreach (string line in Engine.log) {
-            Console.WriteLine("  " + line);
-        }
-        return 0;
     }
 
     static bool IsStep(string arg)

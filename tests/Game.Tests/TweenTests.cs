@@ -16,33 +16,32 @@ public class TweenTests : EngineTest
     public void ASequenceRunsItsTweensInTurnAndHandsOnTheTimeLeft()
     {
         var calls = new List<string>();
-        target.RunTween(new Sequence(
+        var sequence = new Sequence(
             new InvokeAction(() => calls.Add("first"), false),
+            new Delay(0.25f),
             new ScaleTo(3, 0.5f),
-            new InvokeAction(() => calls.Add("after scale"), false)));
+            new InvokeAction(() => calls.Add("after scale"), false));
+        sequence.Start(target);
 
+        Assert.Equal(0f, sequence.Update(0.5f));
         Assert.Equal(new[] { "first" }, calls);
-        Run(0.25f);
-        Assert.Equal(new[] { "first" }, calls);
-        Assert.InRange(target.Scale.x, 1.9f, 2.1f);
-        Run(0.3f);
+        Assert.Equal(2f, target.Scale.x);
+        Assert.Equal(0.25f, sequence.Update(0.5f));
         Assert.Equal(new[] { "first", "after scale" }, calls);
-        Assert.Equal(3f, target.Scale.x);
+        Assert.True(sequence.IsDone);
     }
 
     [Fact]
     public void AUnionEndsWithItsLongestTween()
     {
-        bool ended = false;
-        target.RunTween(new Sequence(
-            new Union(new ScaleTo(2, 0.2f), new PositionBy(0f, 10f, 0.6f, Space.Self)),
-            new InvokeAction(() => ended = true, false)));
+        var union = new Union(new ScaleTo(2, 0.2f), new PositionBy(0f, 10f, 0.6f, Space.Self));
+        union.Start(target);
 
-        Run(0.3f);
+        Assert.Equal(0f, union.Update(0.3f));
         Assert.Equal(2f, target.Scale.x);
-        Assert.False(ended);
-        Run(0.4f);
-        Assert.True(ended);
+        Assert.False(union.IsDone);
+        Assert.Equal(0.1f, union.Update(0.4f), 5);
+        Assert.True(union.IsDone);
         Assert.Equal(10f, target.LocalPosition.y);
     }
 
