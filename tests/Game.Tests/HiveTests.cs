@@ -31,6 +31,16 @@ public class HiveTests : EngineTest
         InAppPurchases.Start();
     }
 
+    /// <summary>
+    /// A full collection falls between the store call and its answer, as it may in a long session.
+    /// </summary>
+    private static void CollectThenDeliverAnswers()
+    {
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        IosDevice.DeliverAnswers();
+    }
+
     [Fact]
     public void TapdaqRefusesBeforeHiveStartsAndAnswersThroughTheDummyAfter()
     {
@@ -73,7 +83,7 @@ public class HiveTests : EngineTest
 
         InAppPurchases.RequestProductsData(new[] { priced, unpriced }, Answer);
         Assert.Null(answer);
-        IosDevice.DeliverAnswers();
+        CollectThenDeliverAnswers();
 
         Assert.True(answer.Succeeded);
         Assert.Equal(InAppProductState.Updated, priced.State);
@@ -92,13 +102,13 @@ public class HiveTests : EngineTest
         StartStore();
 
         InAppPurchases.PurchaseProduct(product, Answer);
-        IosDevice.DeliverAnswers();
+        CollectThenDeliverAnswers();
         Assert.Equal(InAppResultCodes.Cancelled, answer.ResultCode);
         Assert.Null(answer.Receipt);
 
         IosDevice.SetPaid(true);
         InAppPurchases.PurchaseProduct(product, Answer);
-        IosDevice.DeliverAnswers();
+        CollectThenDeliverAnswers();
         Assert.True(answer.Succeeded);
         Assert.Same(product, answer.Products[0]);
         Assert.StartsWith("receipt-test_product-", answer.Receipt);
@@ -113,10 +123,10 @@ public class HiveTests : EngineTest
         IosDevice.SetPaid(true);
         InAppPurchases.PurchaseProduct(known, null);
         InAppPurchases.PurchaseProduct(new InAppProduct("test_unknown"), null);
-        IosDevice.DeliverAnswers();
+        CollectThenDeliverAnswers();
 
         InAppPurchases.RestorePurchases(Answer);
-        IosDevice.DeliverAnswers();
+        CollectThenDeliverAnswers();
 
         Assert.True(answer.Succeeded);
         Assert.Equal(new[] { known }, answer.Products);

@@ -56,6 +56,10 @@ namespace Hive.InAppPurchases
 		private static Dictionary<int, Request> _requests =
 			new Dictionary<int, Request>();
 
+		private static readonly StringResponseHandler _productsDetailsHandler = OnProductsDetailsReceived;
+		private static readonly StringResponseHandler _purchaseProductHandler = OnPurchaseProductResult;
+		private static readonly StringResponseHandler _restorePurchasesHandler = OnRestorePurchasesResult;
+
 		#region DllImports
 
 		[DllImport("__Internal", EntryPoint = "hiveInAppPurchases_getLogLevel")]
@@ -187,7 +191,7 @@ namespace Hive.InAppPurchases
 			// so the order of productIds need not follow products.
 			int reqId = hiveInAppPurchases_requestProductsDataByIds(productIds,
 			                                                        productIds.Length,
-			                                                        OnProductsDetailsReceived);
+			                                                        _productsDetailsHandler);
 			if (reqId < 0) {
 				if (callback != null) {
 					callback(this, new InAppEventArgs(InAppResultCodes.BadRequestException, null));
@@ -204,7 +208,7 @@ namespace Hive.InAppPurchases
 		{
 			// Quantity is always 1.
 			int reqId = hiveInAppPurchases_purchaseProduct(product.Identifier, 1,
-				OnPurchaseProductResult);
+				_purchaseProductHandler);
 			if (reqId < 0) {
 				if (callback != null) {
 					callback(this, new InAppEventArgs(InAppResultCodes.BadRequestException, null));
@@ -217,7 +221,7 @@ namespace Hive.InAppPurchases
 
 		protected override void RestorePurchasesImpl(InAppEventHandler callback)
 		{
-			int reqId = hiveInAppPurchases_restorePurchases(OnRestorePurchasesResult);
+			int reqId = hiveInAppPurchases_restorePurchases(_restorePurchasesHandler);
 			if (reqId < 0) {
 				if (callback != null) {
 					callback(this, new InAppEventArgs(InAppResultCodes.BadRequestException, null));
