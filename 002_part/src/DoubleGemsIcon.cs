@@ -26,7 +26,10 @@ public class DoubleGemsIcon : Button {
     /// </summary>
     State currentState = State.Empty;
 
+    Vector3 restPosition;
+
     protected void Start() {
+        restPosition = doubleGemsIcon.transform.localPosition;
         infinityIcon.color = doubleGemsEnabled;
         if (Player.EndlessDoubleGems) {
             SetDoubleGemsEndless();
@@ -59,6 +62,7 @@ public class DoubleGemsIcon : Button {
             currentState = State.Enabled;
             infinityIcon.SetSprite("emptyDot");
             doubleGemsIcon.StopAllTweens();
+            doubleGemsIcon.transform.localPosition = restPosition;
         }
         // The countdown text is refreshed every frame while time remains.
         doubleGemsTime.Text = Utils.SecondsToTime((int)GameState.Instance.doubleGemsTime, true);
@@ -89,6 +93,7 @@ public class DoubleGemsIcon : Button {
             infinityIcon.SetSprite("infinityIcon");
             currentState = State.Endless;
             doubleGemsIcon.StopAllTweens();
+            doubleGemsIcon.transform.localPosition = restPosition;
         }
     }
 }

@@ -143,11 +143,14 @@ public class ScreensTests : EngineTest
         Run(0.8f);
         Assert.Equal(0f, icon.doubleGemsIcon.transform.localPosition.y, 3);
 
+        Run(1.1f);
         Tap(icon);
         PurchaseJemsDialog dialog = Opened<PurchaseJemsDialog>();
         Assert.Equal(new[] { "BUY", "10 MIN" }, new[] { dialog.doubleGemsPrice.Text, dialog.doubleGemsDuration.Text });
         Tap(dialog.doubleGemsButton);
         Assert.Equal("9 : 59", icon.doubleGemsTime.Text);
+        // Enabled mid-rise: the bounce stops with the icon back at rest.
+        Assert.Equal(0f, icon.doubleGemsIcon.transform.localPosition.y, 3);
 
         Player.EndlessDoubleGems = true;
         Run();
