@@ -33,7 +33,7 @@ public class VictoryStarset : TweenTarget
     private void ShowConfetti()
     {
         var c = Instantiate(Resources.Load<ParticleSystem>("Particles/Confetti"));
-        c.transform.position = (base.transform.position).Translate(0, 100, -10);
+        c.transform.position = transform.position.Translate(0, 100, -10);
         // Parented to the world camera so the confetti moves with it.
         c.transform.parent = Game.Instance.WorldCamera.transform;
     }
