@@ -26,7 +26,6 @@ public class CharacterSelect : MonoBehaviour {
     private List<CharacterSelectIcon> icons = new List<CharacterSelectIcon>();
 
     private void Start() {
-        Vector2 referenceResolution = GetComponent<CanvasScaler>().referenceResolution;
         CharacterSelectIcon iconPrefab = Resources.Load<CharacterSelectIcon>("Prefabs/UI/characterSelectIcon");
         for (int index = 0; index < numberOfCharacters; index++) {
             var icon = Instantiate(iconPrefab, selector.content.transform);

@@ -26,7 +26,6 @@ public class LevelStartDialog : Dialog {
 
     protected override void Start() {
         base.Start();
-        var referenceResolution = GetComponent<UnityEngine.UI.CanvasScaler>().referenceResolution;
         levelStartButton.OnPressed += (sender, args) => {
             LoadLevel();
         };

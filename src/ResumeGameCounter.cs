@@ -30,7 +30,6 @@ public class ResumeGameCounter : MonoBehaviour
 
         // Starting at 4 and counting down while at least 1 shows 3, 2, 1 before GO.
         float timeToResume = 4;
-        int previousTime = 0;
 
         SoundManager.Instance.PlaySfx("Audio/Sound/ui_count");
         while (timeToResume >= 1)
@@ -39,11 +38,6 @@ public class ResumeGameCounter : MonoBehaviour
             // Unscaled time because the game is paused with timeScale at 0 until this loop ends.
             timeToResume -= Time.unscaledDeltaTime;
             timeToResumeText.Text = ((int)timeToResume).ToString();
-            
-            if ((int)timeToResume != previousTime)
-            {
-                previousTime = (int)timeToResume;
-            }
         }
         timeToResumeText.Text = "GO!";
         Time.timeScale = 1;

@@ -47,7 +47,6 @@ public class TreasuresDialog : Dialog
                 // Rows fill bottom-up: i=0 takes indices 16 to 19, i=4 takes 0 to 3, putting
                 // achievement 0 in the top row.
                 int index = j + (4 - i) * 4;
-                var g = GameCenter.Achievements[index];
                 
                 var icon = Instantiate(Resources.Load<AchievementIcon>("Prefabs/UI/achievementIcon"), content);
 
@@ -61,7 +60,7 @@ public class TreasuresDialog : Dialog
                 );
 
                 icon.type = (AchievementType)index;
-                icon.locked = !g.Gained;
+                icon.locked = !GameCenter.Achievements[index].Gained;
                 icon.column = j;
                 icon.description.Set(icon.type, icon.locked);
 
